@@ -22,7 +22,7 @@ namespace FAMapLib {
         public T2Stream(string path, T2Map output) {
             Console.WriteLine("T2Stream: File stream opened");
             FileInfo file = new FileInfo(path);
-            fso = file.OpenWrite();
+            fso = file.Create();
             Console.WriteLine("T2Stream: File stream opened for writing.");
             bw = new BinaryWriter(fso);
             this.Map = output;
@@ -48,6 +48,7 @@ namespace FAMapLib {
 
             t2map.Width = br.ReadUInt32();
             t2map.Height = br.ReadUInt32();
+            br.ReadUInt32(); // offset of the tile data (149)
 
             ulong tileBytes = (ulong) t2map.Width * t2map.Height * 3;
             long remaining = br.BaseStream.Length - br.BaseStream.Position;

@@ -19,6 +19,7 @@ namespace FAMapLib.Tests {
                 }
             }
             string path = Path.GetTempFileName();
+            File.WriteAllBytes(path, new byte[500]); // a longer file is replaced, not left with its tail
             new T2Stream(path, map);
             byte[] b = File.ReadAllBytes(path);
             File.Delete(path);
@@ -32,6 +33,51 @@ namespace FAMapLib.Tests {
             Assert.Equal(149u, BitConverter.ToUInt32(b, 145));
             // x is the outer loop: tile [1,2] is the sixth, after [0,0..2] and [1,0..1]
             Assert.Equal(new byte[] { 12, 101, 202 }, b[(149 + 3 * 5)..]);
+        }
+
+        // Lays out a T2 file by hand: header as T2Stream writes it, then tileBytes bytes of tile data.
+        private static string WriteT2File(uint width, uint height, int tileBytes) {
+            MemoryStream ms = new MemoryStream();
+            BinaryWriter w = new BinaryWriter(ms);
+            w.Write(Encoding.ASCII.GetBytes("BIT2"));
+            w.Write(Encoding.ASCII.GetBytes("Desert".PadRight(80, '\0')));
+            w.Write(Encoding.ASCII.GetBytes("desert.pcx".PadRight(12, '\0')));
+            w.Write(new byte[41]);
+            w.Write(width);
+            w.Write(height);
+            w.Write((uint) 149);
+            for (int i = 0; i < tileBytes; i++) {
+                w.Write((byte) i);
+            }
+            string path = Path.GetTempFileName();
+            File.WriteAllBytes(path, ms.ToArray());
+            return path;
+        }
+
+        [Fact]
+        public void ReadsHeaderAndTiles() {
+            string path = WriteT2File(3, 2, 18);
+            T2Map map = new T2Stream(path).Map;
+            File.Delete(path);
+
+            Assert.Equal("Desert", map.MapName);
+            Assert.Equal("desert.pcx", map.MapImage);
+            Assert.Equal(3u, map.Width);
+            Assert.Equal(2u, map.Height);
+            T2Tile first = (T2Tile) map.Tiles[0, 0];
+            Assert.Equal(new byte[] { 0, 1, 2 }, new[] { first.Color, first.Type, first.Height });
+            // [1,0] follows [0,0] and [0,1]: its bytes are 6, 7, 8
+            T2Tile tile = (T2Tile) map.Tiles[1, 0];
+            Assert.Equal(new byte[] { 6, 7, 8 }, new[] { tile.Color, tile.Type, tile.Height });
+            tile = (T2Tile) map.Tiles[2, 1];
+            Assert.Equal(new byte[] { 15, 16, 17 }, new[] { tile.Color, tile.Type, tile.Height });
+        }
+
+        [Fact]
+        public void ShortTileDataThrows() {
+            string path = WriteT2File(3, 2, 17);
+            Assert.Throws<EndOfStreamException>(() => new T2Stream(path));
+            File.Delete(path);
         }
     }
 }
