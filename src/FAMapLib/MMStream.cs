@@ -42,7 +42,7 @@ namespace FAMapLib {
                 map.CenterZ = int.Parse(line.Split(' ')[3]);
                 line = t.ReadLine(); // sides4 - notes if the skirts of the map surround it fully (true) or exposes a hole (false)
                 if (line.Contains("sides4")) {
-                    t.ReadLine();
+                    line = t.ReadLine();
                     bool[] sides = new bool[64];
                     for (int z = 0; z < 64; z++) {
                         if (line.Contains("$80")) {
@@ -61,13 +61,19 @@ namespace FAMapLib {
                 }
 
                 Console.WriteLine("MMStream: Finished with preamble, skipping map objects.");
-                while (!t.ReadLine().Contains("tmap")) {
+                while (line != null && !line.Contains("tmap")) {
+                    if (line.StartsWith("time ")) {
+                        map.Hours = int.Parse(line.Split(' ')[1]);
+                        map.Minutes = int.Parse(line.Split(' ')[2]);
+                    } else if (line.StartsWith("historicalera ")) {
+                        map.HistoricalEra = int.Parse(line.Split(' ')[1]);
+                    }
                     line = t.ReadLine();
                 }
 
                 Console.WriteLine("MMStream: Starting with tmap entries");
                 System.Collections.Generic.List<MMTile> tilelist = new System.Collections.Generic.List<MMTile>();
-                while (t.ReadLine().Contains("tmap")) {
+                while (line != null && line.Contains("tmap")) {
                     tilelist.Add(new MMTile(int.Parse(line.Split(' ')[1]), int.Parse(line.Split(' ')[2]), int.Parse(line.Split(' ')[3]), int.Parse(line.Split(' ')[4])));
                     line = t.ReadLine();
                 }
@@ -90,7 +96,7 @@ namespace FAMapLib {
             tw.WriteLine("sides4");
             bool[] sides = map.Sides;
             for (int x = 0; x < 64; x++) {
-                if (sides[x]) {
+                if (!sides[x]) {
                     tw.WriteLine("\t$80");
                 } else {
                     tw.WriteLine("\t$0");
