@@ -35,7 +35,7 @@ namespace FAMapLib.Tests {
             Assert.Equal(new byte[] { 12, 101, 202 }, b[(149 + 3 * 5)..]);
         }
 
-        // Lays out a T2 file by hand: header as T2Stream writes it, then tileBytes bytes of tile data.
+        // Lays out a T2 file by hand in T2Stream's layout (the 41 bytes of header values left zero), then tileBytes bytes of tile data.
         private static string WriteT2File(uint width, uint height, int tileBytes) {
             MemoryStream ms = new MemoryStream();
             BinaryWriter w = new BinaryWriter(ms);
