@@ -34,10 +34,10 @@ namespace FAMapLib {
 
             br.ReadBytes(4);
 
-            ASCIIEncoding al = new ASCIIEncoding();
-            string mapname = al.GetString(br.ReadBytes(80)).Trim('\0');
+            ASCIIEncoding ascii = new ASCIIEncoding();
+            string mapname = ascii.GetString(br.ReadBytes(80)).Trim('\0');
             t2map.MapName = mapname;
-            string mapimage = al.GetString(br.ReadBytes(12)).Trim('\0');
+            string mapimage = ascii.GetString(br.ReadBytes(12)).Trim('\0');
             t2map.MapImage = mapimage;
 
             for (int i = 0; i < 10; i++) {
@@ -71,7 +71,7 @@ namespace FAMapLib {
         }
 
         private void export() {
-            System.Text.ASCIIEncoding ascii = new System.Text.ASCIIEncoding();
+            ASCIIEncoding ascii = new ASCIIEncoding();
             bw.Write(ascii.GetBytes("BIT2"));
             bw.Write(ascii.GetBytes(t2map.MapName));
             byte[] dummy = new byte[80 - t2map.MapName.Length];
