@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Collections.Generic;
 
 namespace FAMapLib {
     public class MMStream {
@@ -46,9 +47,9 @@ namespace FAMapLib {
                     bool[] sides = new bool[64];
                     for (int z = 0; z < 64; z++) {
                         if (line.Contains("$80")) {
-                            sides[z] = (false);
+                            sides[z] = false;
                         } else {
-                            sides[z] = (true);
+                            sides[z] = true;
                         }
                         line = t.ReadLine();
                     }
@@ -72,7 +73,7 @@ namespace FAMapLib {
                 }
 
                 Console.WriteLine("MMStream: Starting with tmap entries");
-                System.Collections.Generic.List<MMTile> tilelist = new System.Collections.Generic.List<MMTile>();
+                List<MMTile> tilelist = new List<MMTile>();
                 while (line != null && line.Contains("tmap")) {
                     tilelist.Add(new MMTile(int.Parse(line.Split(' ')[1]), int.Parse(line.Split(' ')[2]), int.Parse(line.Split(' ')[3]), int.Parse(line.Split(' ')[4])));
                     line = t.ReadLine();
@@ -107,7 +108,7 @@ namespace FAMapLib {
             
             tw.WriteLine("historicalera " + map.HistoricalEra);
             
-            System.Collections.Generic.List<MMTile> tilelist = map.MMTiles; 
+            List<MMTile> tilelist = map.MMTiles; 
             for (int x = 0; x < tilelist.Count; x++) {
                 tw.WriteLine("tmap " + tilelist[x].X + " " + tilelist[x].Y + " " + tilelist[x].TextureIndex + " " + tilelist[x].Rotation);
             }
