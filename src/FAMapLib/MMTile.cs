@@ -4,11 +4,11 @@ namespace FAMapLib {
         private int rotation;
         private int textureindex;
 
-        public MMTile(int x, int y, int tile, int rot) : base(x, y) {
+        public MMTile(int x, int y, int texture, int rot) : base(x, y) {
             this.X = x;
             this.Y = y;
             this.Rotation = rot;
-            this.TextureIndex = tile;
+            this.TextureIndex = texture;
         }
 
         public int TextureIndex {

@@ -2,7 +2,7 @@ namespace FAMapLib {
 	public class Map {
 		private uint height;
 		private uint width;
-		private Tile[,] map;
+		private Tile[,] tiles;
 
 		public uint Height {
 			get {
@@ -22,9 +22,9 @@ namespace FAMapLib {
 
 		public Tile[,] Tiles {
 			get {
-				return map;
+				return tiles;
 			} set {
-				map = value;
+				tiles = value;
 			}
 		}
 	}
